@@ -31,7 +31,7 @@ public class AtolConnectorClient : IAtolConnectorClient
         else
         {
             _baseUrl = "http://203.0.113.10:5717";
-            _authToken = "YOUR_API_KEY";
+            _authToken = Environment.GetEnvironmentVariable("ATOL_CONNECTOR_API_KEY") ?? "YOUR_API_KEY";
         }
 
         _logger = logger;
