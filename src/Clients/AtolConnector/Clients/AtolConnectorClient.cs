@@ -12,8 +12,8 @@ namespace Clients.AtolConnector.Clients;
 
 public class AtolConnectorClient : IAtolConnectorClient
 {
-    private const string CreateAdvancePath = $"/api/v1/fiscalization/advance";
-    private const string RefundAdvancePath = $"/api/v1/fiscalization/advance_refund";
+    private const string CreateAdvancePath = "/api/v1/fiscalization/advance";
+    private const string RefundAdvancePath = "/api/v1/fiscalization/advance_refund";
     
     private readonly string _baseUrl;
     private readonly string _authToken;
